@@ -87,8 +87,8 @@ public class AdminSessionInfo
     }
 
     /// <summary>
-    /// Reads only the first row of the first table; an empty result throws before any value after
-    /// UserData is stored. UserData is then already set, so later reads of the other keys can fail.
+    /// Reads only the first row of the first table; an empty result throws before any value is
+    /// stored. UserData is stored last, so the other keys are always set when it is.
     /// </summary>
     public static void GenerateSessionData(int adminID)
     {
@@ -96,10 +96,10 @@ public class AdminSessionInfo
 
         DataSet ds = adminUsers.GetAdminUserByID(adminID);
 
-        Session[USERDATA] = ds;
         Session[ADMINID] = int.Parse(ds.Tables[0].Rows[0]["adminID"].ToString());
         Session[EMAIL] = ds.Tables[0].Rows[0]["email"].ToString();
         Session[ADMINNAME] = ds.Tables[0].Rows[0]["name"].ToString();
         Session[RIGHTSID] = int.Parse(ds.Tables[0].Rows[0]["rightsID"].ToString());
+        Session[USERDATA] = ds;
     }
 }

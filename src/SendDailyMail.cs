@@ -86,7 +86,7 @@ public class SendDailyMail
                                                                        );
             }
             //start hotlist
-            using (StreamReader sr = new StreamReader(HostingEnvironment.MapPath("~/mailtemplates/hotlist.html")))
+            using (StreamReader sr = new StreamReader(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "mailtemplates", "hotlist.html")))
             {
                 string readFile = sr.ReadToEnd();
                 string updateDescription = "";
@@ -125,7 +125,7 @@ public class SendDailyMail
                                                                         Utilities.GetVisaStatus(row["visaStatus"].ToString())
                                                                        );
             }
-            using (StreamReader sr1 = new StreamReader(HostingEnvironment.MapPath("~/mailtemplates/availableFromCandidateList.html")))
+            using (StreamReader sr1 = new StreamReader(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "mailtemplates", "availableFromCandidateList.html")))
             {
                 string readFile1 = sr1.ReadToEnd();
                 string updateDescription1 = "";
