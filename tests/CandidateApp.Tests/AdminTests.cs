@@ -22,6 +22,7 @@ public class AdminTests : IDisposable
     /// </summary>
     private static HttpContext NewRequest()
     {
+        // Read the settings first: under Mono, System.Web's first use moves ConfigurationManager away from App.config.
         string unused = GlobalConfigurationSettings.ConnectionString;
         AppDomain.CurrentDomain.SetData(".appVPath", "/");
         AppDomain.CurrentDomain.SetData(".appPath", AppDomain.CurrentDomain.BaseDirectory);
