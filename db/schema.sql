@@ -42,6 +42,10 @@ CREATE TABLE IF NOT EXISTS CandidateDetails (
     createdBy INT, createdDate DATETIME, modifiedBy INT, modifiedDate DATETIME
 );
 
+-- Candidate rows as the procedures return them: every column and fullName.
+CREATE OR REPLACE VIEW CandidateRows AS
+SELECT c.*, CONCAT_WS(' ', c.firstName, c.lastName) AS fullName FROM CandidateDetails c;
+
 -- Applications submitted from outside this code wait here until CandidateImport takes them.
 CREATE TABLE IF NOT EXISTS CandidateApplication (
     candidateGUID CHAR(36) PRIMARY KEY,
@@ -225,20 +229,20 @@ END$$
 
 CREATE OR REPLACE PROCEDURE CandidateDetailsGetByID(IN applicationID BIGINT)
 BEGIN
-    SELECT c.*, CONCAT_WS(' ', c.firstName, c.lastName) AS fullName FROM CandidateDetails c WHERE c.applicationID = applicationID;
+    SELECT * FROM CandidateRows c WHERE c.applicationID = applicationID;
 END$$
 
 CREATE OR REPLACE PROCEDURE CandidateDetailsGetByGuid(IN candidateGUID CHAR(36))
 BEGIN
-    SELECT c.*, CONCAT_WS(' ', c.firstName, c.lastName) AS fullName FROM CandidateDetails c WHERE c.candidateGUID = candidateGUID;
+    SELECT * FROM CandidateRows c WHERE c.candidateGUID = candidateGUID;
 END$$
 
 CREATE OR REPLACE PROCEDURE CandidateDetailsGetDisplayList(IN searchText VARCHAR(50), IN lastName VARCHAR(50), IN location VARCHAR(50),
     IN email VARCHAR(250), IN skills VARCHAR(1000), IN visaStatus VARCHAR(10), IN isHotlist BOOLEAN, IN isNew BOOLEAN, IN isActive BOOLEAN,
     IN pageIndex INT, IN pageSize INT, IN sortField VARCHAR(50), IN `order` BOOLEAN, OUT totalRecords BIGINT)
 BEGIN
-    CREATE OR REPLACE TEMPORARY TABLE PageRows AS SELECT c.*, CONCAT_WS(' ', c.firstName, c.lastName) AS fullName FROM CandidateDetails c
-    WHERE (IFNULL(searchText, '') = '' OR CONCAT_WS(' ', c.firstName, c.lastName) LIKE CONCAT('%', searchText, '%'))
+    CREATE OR REPLACE TEMPORARY TABLE PageRows AS SELECT * FROM CandidateRows c
+    WHERE (IFNULL(searchText, '') = '' OR c.fullName LIKE CONCAT('%', searchText, '%'))
       AND (IFNULL(lastName, '') = '' OR c.lastName LIKE CONCAT('%', lastName, '%'))
       AND (IFNULL(location, '') = '' OR c.location LIKE CONCAT('%', location, '%'))
       AND (IFNULL(email, '') = '' OR c.email LIKE CONCAT('%', email, '%'))
@@ -251,7 +255,7 @@ END$$
 CREATE OR REPLACE PROCEDURE HotListGetCandidate(IN pageIndex INT, IN pageSize INT, IN sortField VARCHAR(50), IN `order` BOOLEAN,
     OUT totalRecords BIGINT)
 BEGIN
-    CREATE OR REPLACE TEMPORARY TABLE PageRows AS SELECT c.*, CONCAT_WS(' ', c.firstName, c.lastName) AS fullName FROM CandidateDetails c
+    CREATE OR REPLACE TEMPORARY TABLE PageRows AS SELECT * FROM CandidateRows c
     WHERE c.isActive AND c.isHotlist;
     CALL PageRowsSelect('CandidateDetails', pageIndex, pageSize, sortField, `order`, totalRecords);
 END$$
@@ -259,7 +263,7 @@ END$$
 CREATE OR REPLACE PROCEDURE NewListGetCandidate(IN pageIndex INT, IN pageSize INT, IN sortField VARCHAR(50), IN `order` BOOLEAN,
     OUT totalRecords BIGINT)
 BEGIN
-    CREATE OR REPLACE TEMPORARY TABLE PageRows AS SELECT c.*, CONCAT_WS(' ', c.firstName, c.lastName) AS fullName FROM CandidateDetails c
+    CREATE OR REPLACE TEMPORARY TABLE PageRows AS SELECT * FROM CandidateRows c
     WHERE c.isNew;
     CALL PageRowsSelect('CandidateDetails', pageIndex, pageSize, sortField, `order`, totalRecords);
 END$$
@@ -283,12 +287,12 @@ END$$
 
 CREATE OR REPLACE PROCEDURE HotListEmailGetCandidate()
 BEGIN
-    SELECT c.*, CONCAT_WS(' ', c.firstName, c.lastName) AS fullName FROM CandidateDetails c WHERE c.isActive AND c.isHotlist;
+    SELECT * FROM CandidateRows c WHERE c.isActive AND c.isHotlist;
 END$$
 
 CREATE OR REPLACE PROCEDURE CandidateDetailsGetAvailableFrom()
 BEGIN
-    SELECT c.*, CONCAT_WS(' ', c.firstName, c.lastName) AS fullName FROM CandidateDetails c
+    SELECT * FROM CandidateRows c
     WHERE c.isActive AND DATE(c.availableFrom) BETWEEN CURDATE() AND CURDATE() + INTERVAL 7 DAY;
 END$$
 
