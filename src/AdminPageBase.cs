@@ -16,6 +16,7 @@ public class AdminPageBase : System.Web.UI.Page
     {
         // Runs in PreInit so the redirect happens before any page event handlers execute.
         CheckAdminSession();
+        base.OnPreInit(e);
     }
 
     private void CheckAdminSession()

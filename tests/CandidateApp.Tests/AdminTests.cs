@@ -136,8 +136,12 @@ public class AdminTests : IDisposable
 
         context = NewRequest();
         AdminSessionInfo.GenerateSessionData((int)adminUsers.AdminUserInsert(Db.Unique("admin"), "", "pw", true, true, 1, 1));
-        ((IHttpHandler)new AdminPage()).ProcessRequest(context);
+        var page = new AdminPage();
+        bool preInitRan = false;
+        page.PreInit += (sender, e) => preInitRan = true;
+        ((IHttpHandler)page).ProcessRequest(context);
         Assert.Equal(200, context.Response.StatusCode);
         Assert.Null(context.Response.RedirectLocation);
+        Assert.True(preInitRan);
     }
 }

@@ -225,10 +225,11 @@ namespace CandidateApp.DataAccess
                 SqlHelper.ExecuteNonQuery(this.connection, CommandType.StoredProcedure, "CandidateDetailsDelete", pms);
                 return "Success";
             }
-            catch (Exception)
+            catch (Exception ex)
             {
-                // The exception detail is not kept, so the caller cannot tell which failure
+                // Only the log keeps the exception detail, so the caller cannot tell which failure
                 // happened.
+                logger.Log(LogLevel.Error, "{0}({1}) - {2}", "App_Code", "CandidateDetailsDelete", ex.Message);
                 return "Error";
             }
         }
@@ -251,8 +252,9 @@ namespace CandidateApp.DataAccess
                 SqlHelper.ExecuteNonQuery(this.connection, CommandType.StoredProcedure, "CandidateDetailsDisable", pms);
                 return "Success";
             }
-            catch (Exception)
+            catch (Exception ex)
             {
+                logger.Log(LogLevel.Error, "{0}({1}) - {2}", "App_Code", "CandidateDetailsDisable", ex.Message);
                 return "Error";
             }
         }

@@ -51,9 +51,7 @@ namespace CandidateApp.DataAccess
         {
             long retDistributionID = 0;
             SqlParameter[] _arrPara = new SqlParameter[3];
-            // Declared Int although the method takes a long, so IDs beyond the Int range are not
-            // passed intact.
-            _arrPara[0] = new SqlParameter(DISTRIBUTIONID_PARAM, SqlDbType.Int);
+            _arrPara[0] = new SqlParameter(DISTRIBUTIONID_PARAM, SqlDbType.BigInt);
             // InputOutput sends the ID in and reads back whatever the procedure sets it to.
             _arrPara[0].Direction = ParameterDirection.InputOutput;
             _arrPara[0].Value = distributionID;
@@ -79,8 +77,9 @@ namespace CandidateApp.DataAccess
                 SqlHelper.ExecuteNonQuery(connection, CommandType.StoredProcedure, "DistributionDelete", _arrPara);
                 return "Success";
             }
-            catch
+            catch (Exception ex)
             {
+                logger.Log(LogLevel.Error, "{0}({1}) - {2}", "App_Code", "DistributionDelete", ex.Message);
                 return "Error";
             }
         }

@@ -164,8 +164,7 @@ namespace CandidateApp.DataAccess
         \*-----------------------------------------------------------*/
         public string JobDelete(long jobID)
         {
-            // Every exception is swallowed; callers see only the strings "Success" or "Error",
-            // with nothing logged.
+            // Every exception is logged; callers see only the strings "Success" or "Error".
             try
             {
 
@@ -177,8 +176,8 @@ namespace CandidateApp.DataAccess
 
                 return "Success";
             }
-            catch {
-
+            catch (Exception ex) {
+                logger.Log(LogLevel.Error, "{0}({1}) - {2}", "App_Code", "JobDelete", ex.Message);
                 return "Error";
             }
         }
@@ -188,8 +187,7 @@ namespace CandidateApp.DataAccess
         \*-----------------------------------------------------------*/
         public string JobDisable(long jobID, bool isActive, int modifiedBy)
         {
-            // Sets the active flag only; like JobDelete, failures are reduced to "Error" and not
-            // logged.
+            // Sets the active flag only; like JobDelete, failures are logged and reduced to "Error".
             try
             {
                 //Setting up the parameters
@@ -209,7 +207,8 @@ namespace CandidateApp.DataAccess
 
                 return "Success";
             }
-            catch { 
+            catch (Exception ex) { 
+                logger.Log(LogLevel.Error, "{0}({1}) - {2}", "App_Code", "JobDisable", ex.Message);
                 return "Error";
             }
         }

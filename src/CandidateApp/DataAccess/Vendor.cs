@@ -113,10 +113,8 @@ namespace CandidateApp.DataAccess
             // The returned ID is whatever the procedure leaves in the InputOutput parameter.
             long returnStatus = 0;
 
-            // The vendor ID parameter is declared Int here but BigInt in the other vendor methods,
-            // so IDs beyond the Int range will not fit in it.
             SqlParameter[] parameters = new SqlParameter[] {
-                new SqlParameter(VENDORID_PARAM, SqlDbType.Int),
+                new SqlParameter(VENDORID_PARAM, SqlDbType.BigInt),
                 new SqlParameter(VENDORNAME_PARAM, SqlDbType.NVarChar, 250),
                 new SqlParameter(CONTACTNAME_PARAM, SqlDbType.NVarChar, 50),
                 new SqlParameter(PHONENUMBER_PARAM, SqlDbType.NVarChar, 50),
@@ -157,7 +155,7 @@ namespace CandidateApp.DataAccess
         \*-----------------------------------------------------------*/
         public string VendorDelete(long vendorID)
         {
-            // Every exception becomes "Error" with nothing logged.
+            // Every exception is logged and becomes "Error".
             try
             {
 
@@ -169,9 +167,9 @@ namespace CandidateApp.DataAccess
 
                 return "Success";
             }
-            catch
+            catch (Exception ex)
             {
-
+                logger.Log(LogLevel.Error, "{0}({1}) - {2}", "App_Code", "VendorDelete", ex.Message);
                 return "Error";
             }
         }
@@ -201,7 +199,8 @@ namespace CandidateApp.DataAccess
 
                 return "Success";
             }
-            catch{ 
+            catch (Exception ex){ 
+                logger.Log(LogLevel.Error, "{0}({1}) - {2}", "App_Code", "VendorDisable", ex.Message);
                 return "Error";
             }
         }

@@ -59,8 +59,9 @@ namespace CandidateApp.DataAccess
                         if (d != null)
                             pc.SetValue(cn, (item[pc.Name] == DBNull.Value) ? null : item[pc.Name], null);
                     }
-                    catch
+                    catch (Exception ex)
                     {
+                        logger.Log(LogLevel.Error, "{0}({1}) - {2}", "App_Code", "ToCollection", ex.Message);
                     }
                 }
                 lst.Add(cn);
@@ -92,8 +93,9 @@ namespace CandidateApp.DataAccess
                         if (d != null)
                             pc.SetValue(cn, (item[pc.Name] == DBNull.Value) ? null : item[pc.Name], null);
                     }
-                    catch
+                    catch (Exception ex)
                     {
+                        logger.Log(LogLevel.Error, "{0}({1}) - {2}", "App_Code", "ToCollection", ex.Message);
                     }
                 }
                 lst.Add(cn);

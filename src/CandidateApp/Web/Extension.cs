@@ -51,6 +51,7 @@ namespace CandidateApp.Web
         */
         public static bool GenerateThumbnail(this string orgFilePath, int width, int height, string thumbnailprefix, string fileName = "")
         {
+            System.Drawing.Image fullsizeImage = null, newImage = null;
             try
             {
                 string fileNameOnly= Path.GetFileName(orgFilePath);
@@ -59,7 +60,7 @@ namespace CandidateApp.Web
                 // contains it is altered too.
                 string path = orgFilePath.Replace(fileNameOnly, "");
                 path = path + thumbnailprefix + fileNameToUse;
-                System.Drawing.Image fullsizeImage = System.Drawing.Image.FromFile(orgFilePath);
+                fullsizeImage = System.Drawing.Image.FromFile(orgFilePath);
                 // Two 180-degree turns cancel out, leaving the image as loaded.
                 fullsizeImage.RotateFlip(System.Drawing.RotateFlipType.Rotate180FlipNone);
                 fullsizeImage.RotateFlip(System.Drawing.RotateFlipType.Rotate180FlipNone);
@@ -79,15 +80,20 @@ namespace CandidateApp.Web
                     width = fullsizeImage.Width * height / fullsizeImage.Height;
                     newHeight = height;
                 }
-                System.Drawing.Image newImage = fullsizeImage.GetThumbnailImage(width, newHeight, null, IntPtr.Zero);
+                newImage = fullsizeImage.GetThumbnailImage(width, newHeight, null, IntPtr.Zero);
                 // Always saved as JPEG whatever the extension of the name.
                 newImage.Save(path, System.Drawing.Imaging.ImageFormat.Jpeg);
-                fullsizeImage.Dispose();
             }
             catch
             {
                 // Any error, including a missing or unreadable file, returns false.
                 return false;
+            }
+            finally
+            {
+                // Both images are released on failure too, so the source file is not left open.
+                if (newImage != null) newImage.Dispose();
+                if (fullsizeImage != null) fullsizeImage.Dispose();
             }
             return true;
         }
