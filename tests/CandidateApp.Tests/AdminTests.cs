@@ -95,7 +95,7 @@ public class AdminTests : IDisposable
         long inactive = adminUsers.AdminUserInsert(tag + "i", "", "pw", false, false, 2, 1);
         long user = adminUsers.AdminUserInsert(tag + "u", "", "pw", true, false, 3, 1);
 
-        var ids = adminUsers.GetAdminUserManagerUser().Tables[0].Rows.Cast<DataRow>().Select(r => (long)r["adminID"]).ToList();
+        var ids = Db.Ids(adminUsers.GetAdminUserManagerUser(), "adminID");
         Assert.Contains(manager, ids);
         Assert.DoesNotContain(inactive, ids);
         Assert.DoesNotContain(user, ids);

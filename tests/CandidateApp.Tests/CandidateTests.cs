@@ -18,7 +18,7 @@ public class CandidateTests
 
     private static List<long> Ids(DataSet ds)
     {
-        return ds.Tables[0].Rows.Cast<DataRow>().Select(r => (long)r["applicationID"]).ToList();
+        return Db.Ids(ds, "applicationID");
     }
 
     private DataRow Get(long id)

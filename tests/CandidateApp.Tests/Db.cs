@@ -1,4 +1,7 @@
 using System;
+using System.Collections.Generic;
+using System.Data;
+using System.Linq;
 using CandidateApp.Web;
 using MySqlConnector;
 using Xunit;
@@ -8,7 +11,7 @@ using Xunit;
 
 /// <summary>
 /// Makes the rows that come from outside the project's code (zip codes, submitted applications)
-/// and unique names, so that each test finds its own rows.
+/// and unique names, so that each test finds its own rows, and reads the IDs of a result.
 /// </summary>
 static class Db
 {
@@ -22,6 +25,11 @@ static class Db
             connection.Open();
             command.ExecuteNonQuery();
         }
+    }
+
+    public static List<long> Ids(DataSet ds, string idColumn)
+    {
+        return ds.Tables[0].Rows.Cast<DataRow>().Select(r => (long)r[idColumn]).ToList();
     }
 
     public static string Unique(string prefix)

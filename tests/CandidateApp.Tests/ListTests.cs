@@ -7,11 +7,6 @@ using Xunit;
 
 public class ListTests
 {
-    private static List<long> Ids(DataSet ds, string idColumn)
-    {
-        return ds.Tables[0].Rows.Cast<DataRow>().Select(r => (long)r[idColumn]).ToList();
-    }
-
     [Fact]
     public void DistributionEmailIsAddedUpdatedListedAndDeleted()
     {
@@ -27,15 +22,15 @@ public class ListTests
         Assert.Equal(new object[] { tag + "d@example.test", 2 }, new[] { row["distributionEmail"], row["modifiedBy"] });
 
         long total;
-        Assert.Equal(new[] { a, c, b }, Ids(distribution.GetDistributionDisplayList(tag, 0, 0, "distributionEmail", true, out total), "distributionID"));
+        Assert.Equal(new[] { a, c, b }, Db.Ids(distribution.GetDistributionDisplayList(tag, 0, 0, "distributionEmail", true, out total), "distributionID"));
         Assert.Equal(3, total);
-        Assert.Equal(new[] { c }, Ids(distribution.GetDistributionDisplayList(tag, 1, 1, "distributionEmail", false, out total), "distributionID"));
+        Assert.Equal(new[] { c }, Db.Ids(distribution.GetDistributionDisplayList(tag, 1, 1, "distributionEmail", false, out total), "distributionID"));
         Assert.Equal(3, total);
-        Assert.Contains(c, Ids(distribution.GetDistributionAllList(), "distributionID"));
+        Assert.Contains(c, Db.Ids(distribution.GetDistributionAllList(), "distributionID"));
 
         Assert.Equal("Success", distribution.DistributionDelete(a));
         Assert.Empty(distribution.GetDistributionByID(a).Tables[0].Rows);
-        Assert.DoesNotContain(a, Ids(distribution.GetDistributionAllList(), "distributionID"));
+        Assert.DoesNotContain(a, Db.Ids(distribution.GetDistributionAllList(), "distributionID"));
     }
 
     [Fact]
@@ -59,14 +54,14 @@ public class ListTests
         Assert.Equal(false, job.GetJobGetByID(c).Tables[0].Rows[0]["isActive"]);
 
         long total;
-        Assert.Equal(new[] { c, b, a }, Ids(job.GetJobDisplayList(tag, "", "", false, 0, 0, "jobTitle", false, out total), "jobID"));
+        Assert.Equal(new[] { c, b, a }, Db.Ids(job.GetJobDisplayList(tag, "", "", false, 0, 0, "jobTitle", false, out total), "jobID"));
         Assert.Equal(3, total);
-        Assert.Equal(new[] { a, c }, Ids(job.GetJobDisplayList(tag, "Austin", "1", false, 0, 0, "jobTitle", true, out total), "jobID"));
-        Assert.Equal(new[] { a, b }, Ids(job.GetJobDisplayList(tag, "", "", true, 0, 0, "jobTitle", true, out total), "jobID"));
-        Assert.Equal(new[] { b }, Ids(job.GetJobDisplayList(tag, "", "", false, 1, 1, "jobTitle", true, out total), "jobID"));
+        Assert.Equal(new[] { a, c }, Db.Ids(job.GetJobDisplayList(tag, "Austin", "1", false, 0, 0, "jobTitle", true, out total), "jobID"));
+        Assert.Equal(new[] { a, b }, Db.Ids(job.GetJobDisplayList(tag, "", "", true, 0, 0, "jobTitle", true, out total), "jobID"));
+        Assert.Equal(new[] { b }, Db.Ids(job.GetJobDisplayList(tag, "", "", false, 1, 1, "jobTitle", true, out total), "jobID"));
         Assert.Equal(3, total);
 
-        List<long> openings = Ids(job.GetCurrentOpeningJob(0, 0, "jobTitle", true, out total), "jobID");
+        List<long> openings = Db.Ids(job.GetCurrentOpeningJob(0, 0, "jobTitle", true, out total), "jobID");
         Assert.Equal(openings.Count, total);
         Assert.Contains(a, openings);
         Assert.DoesNotContain(c, openings);
@@ -95,13 +90,13 @@ public class ListTests
         Assert.Equal(false, vendor.GetVendorByID(c).Tables[0].Rows[0]["isActive"]);
 
         long total;
-        Assert.Equal(new[] { a, b, c }, Ids(vendor.GetVendorDisplayList(tag, "", "", "", false, false, 0, 0, "vendorName", true, out total), "vendorID"));
+        Assert.Equal(new[] { a, b, c }, Db.Ids(vendor.GetVendorDisplayList(tag, "", "", "", false, false, 0, 0, "vendorName", true, out total), "vendorID"));
         Assert.Equal(3, total);
-        Assert.Equal(new[] { c, a }, Ids(vendor.GetVendorDisplayList(tag, "Texas", "", "", false, false, 0, 0, "vendorName", false, out total), "vendorID"));
-        Assert.Equal(new[] { b }, Ids(vendor.GetVendorDisplayList(tag, "", "555-0200", "", false, false, 0, 0, "vendorName", true, out total), "vendorID"));
-        Assert.Equal(new[] { c }, Ids(vendor.GetVendorDisplayList(tag, "", "", "c@example", false, false, 0, 0, "vendorName", true, out total), "vendorID"));
-        Assert.Equal(new[] { a }, Ids(vendor.GetVendorDisplayList(tag, "", "", "", true, true, 0, 0, "vendorName", true, out total), "vendorID"));
-        Assert.Equal(new[] { b }, Ids(vendor.GetVendorDisplayList(tag, "", "", "", false, false, 1, 1, "vendorName", true, out total), "vendorID"));
+        Assert.Equal(new[] { c, a }, Db.Ids(vendor.GetVendorDisplayList(tag, "Texas", "", "", false, false, 0, 0, "vendorName", false, out total), "vendorID"));
+        Assert.Equal(new[] { b }, Db.Ids(vendor.GetVendorDisplayList(tag, "", "555-0200", "", false, false, 0, 0, "vendorName", true, out total), "vendorID"));
+        Assert.Equal(new[] { c }, Db.Ids(vendor.GetVendorDisplayList(tag, "", "", "c@example", false, false, 0, 0, "vendorName", true, out total), "vendorID"));
+        Assert.Equal(new[] { a }, Db.Ids(vendor.GetVendorDisplayList(tag, "", "", "", true, true, 0, 0, "vendorName", true, out total), "vendorID"));
+        Assert.Equal(new[] { b }, Db.Ids(vendor.GetVendorDisplayList(tag, "", "", "", false, false, 1, 1, "vendorName", true, out total), "vendorID"));
         Assert.Equal(3, total);
 
         var all = vendor.GetVendorDisplayList("", "", "", "", false, false, 0, 0, "modifiedDate", false, out total).Tables[0].Rows.Cast<DataRow>().ToList();
@@ -109,7 +104,7 @@ public class ListTests
         Assert.Equal(all.OrderByDescending(r => (DateTime)r["modifiedDate"]).Select(r => r["vendorID"]), all.Select(r => r["vendorID"]));
         Assert.Contains(c, all.Select(r => (long)r["vendorID"]));
 
-        List<long> stars = Ids(vendor.GetStarListVendor(0, 0, "vendorName", true, out total), "vendorID");
+        List<long> stars = Db.Ids(vendor.GetStarListVendor(0, 0, "vendorName", true, out total), "vendorID");
         Assert.Equal(stars.Count, total);
         Assert.Contains(a, stars);
         Assert.DoesNotContain(b, stars);
