@@ -215,12 +215,12 @@ namespace CandidateApp.DataAccess
         public DataSet GetAdminUserAllList()
         {
 
-            return SqlHelper.ExecuteDataset(connection, CommandType.StoredProcedure, "AdminUserGetAllList", (SqlParameter[])null);
+            return SqlHelper.ExecuteDataset(connection, CommandType.StoredProcedure, "AdminUserGetAllList", null);
         }
         public DataSet GetAdminUserManagerUser()
         {
 
-            return SqlHelper.ExecuteDataset(connection, CommandType.StoredProcedure, "AdminUserGetManagerUser", (SqlParameter[])null);
+            return SqlHelper.ExecuteDataset(connection, CommandType.StoredProcedure, "AdminUserGetManagerUser", null);
         }
     }
 }

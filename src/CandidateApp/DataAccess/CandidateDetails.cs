@@ -326,14 +326,12 @@ namespace CandidateApp.DataAccess
         /// </summary>
         public DataSet GetSkillsWiseTotalCandidate()
         {
-            SqlParameter[] pms = null;
-            return SqlHelper.ExecuteDataset(this.connection, CommandType.StoredProcedure, "SkillsWiseGetTotalCandidate", pms);
+            return SqlHelper.ExecuteDataset(this.connection, CommandType.StoredProcedure, "SkillsWiseGetTotalCandidate", null);
         }
 
         public DataSet GetVisaWiseTotalCandidate()
         {
-            SqlParameter[] pms = null;
-            return SqlHelper.ExecuteDataset(this.connection, CommandType.StoredProcedure, "VisaWiseGetTotalCandidate", pms);
+            return SqlHelper.ExecuteDataset(this.connection, CommandType.StoredProcedure, "VisaWiseGetTotalCandidate", null);
         }
 
         /// <summary>
@@ -448,8 +446,7 @@ namespace CandidateApp.DataAccess
         /// </summary>
         public DataSet GetHotListEmailCandidate()
         {
-            SqlParameter[] pms = null;
-            return SqlHelper.ExecuteDataset(this.connection, CommandType.StoredProcedure, "HotListEmailGetCandidate", pms);
+            return SqlHelper.ExecuteDataset(this.connection, CommandType.StoredProcedure, "HotListEmailGetCandidate", null);
         }
 
         /// <summary>
@@ -458,8 +455,7 @@ namespace CandidateApp.DataAccess
         /// </summary>
         public DataSet GetAvailableFromCandidateDetails()
         {
-            SqlParameter[] pms = null;
-            return SqlHelper.ExecuteDataset(this.connection, CommandType.StoredProcedure, "CandidateDetailsGetAvailableFrom", pms);
+            return SqlHelper.ExecuteDataset(this.connection, CommandType.StoredProcedure, "CandidateDetailsGetAvailableFrom", null);
         }
     }
 }

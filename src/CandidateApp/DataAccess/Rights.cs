@@ -41,7 +41,7 @@ namespace CandidateApp.DataAccess
         {
             // Execute the Procedure
 
-            return SqlHelper.ExecuteDataset(connection, CommandType.StoredProcedure, "RightsGetAllList",(SqlParameter[])null);
+            return SqlHelper.ExecuteDataset(connection, CommandType.StoredProcedure, "RightsGetAllList",null);
         }
     }
 }
