@@ -20,7 +20,7 @@ public class SendDailyMail
     /// the repeat period, so the first mail goes out one full day after InitTimer runs, not at
     /// start-up.
     /// </summary>
-    private int _dailyMailInterval = Convert.ToInt32("86400000"); // Every day(24 hour in milisec)
+    private int _dailyMailInterval = 86400000; // Every day(24 hour in milisec)
     /// <summary>
     /// One shared instance so every caller reaches the same timer.
     /// </summary>
@@ -88,9 +88,7 @@ public class SendDailyMail
             //start hotlist
             using (StreamReader sr = new StreamReader(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "mailtemplates", "hotlist.html")))
             {
-                string readFile = sr.ReadToEnd();
-                string updateDescription = "";
-                updateDescription = readFile;
+                string updateDescription = sr.ReadToEnd();
                 // The placeholder spelling must match the template file exactly or the list is not
                 // inserted.
                 updateDescription = updateDescription.Replace("{{CANDIATELIST}}", candidateList);
@@ -99,9 +97,8 @@ public class SendDailyMail
                 // whose isActive reads "true" get the hotlist.
                 var result1 = new Vendor().GetVendorDisplayList("", "", "", "", false, false, 0, 0, "modifiedDate", false, out totalRecords);
                 //get active vendors email id to send
-                string EmailTID = string.Empty;
                 // Recipients are joined into one comma-separated address string for a single send.
-                EmailTID = string.Join(",", (from item in result1.Tables[0].Rows.Cast<DataRow>() where item["isActive"].ToString().ToLower() == "true" select item["email"]).ToArray());
+                string EmailTID = string.Join(",", (from item in result1.Tables[0].Rows.Cast<DataRow>() where item["isActive"].ToString().ToLower() == "true" select item["email"]).ToArray());
                 Utilities.SendEmail(GlobalConfigurationSettings.FromEmail, EmailTID, "Hotlist " + DateTime.Now.ToShortDateString(), updateDescription);
 
              
@@ -127,15 +124,12 @@ public class SendDailyMail
             }
             using (StreamReader sr1 = new StreamReader(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "mailtemplates", "availableFromCandidateList.html")))
             {
-                string readFile1 = sr1.ReadToEnd();
-                string updateDescription1 = "";
-                updateDescription1 = readFile1;    
+                string updateDescription1 = sr1.ReadToEnd();
                 updateDescription1 = updateDescription1.Replace("{{CANDIATELIST}}", candidateList);
                 var result2 = new AdminUsers().GetAdminUserManagerUser();
                 //get admin users email id to send
-                string EmailTID1 = string.Empty;
                 // Every manager row returned is mailed, with no active filter.
-                EmailTID1 = string.Join(",", (from item in result2.Tables[0].Rows.Cast<DataRow>() select item["email"]).ToArray());
+                string EmailTID1 = string.Join(",", (from item in result2.Tables[0].Rows.Cast<DataRow>() select item["email"]).ToArray());
                 Utilities.SendEmail(GlobalConfigurationSettings.FromEmail, EmailTID1, "Newly Available " + DateTime.Now.ToShortDateString(), updateDescription1);
 
             }
