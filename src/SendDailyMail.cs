@@ -88,18 +88,18 @@ public class SendDailyMail
             //start hotlist
             using (StreamReader sr = new StreamReader(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "mailtemplates", "hotlist.html")))
             {
-                string updateDescription = sr.ReadToEnd();
+                string hotlistBody = sr.ReadToEnd();
                 // The placeholder spelling must match the template file exactly or the list is not
                 // inserted.
-                updateDescription = updateDescription.Replace("{{CANDIATELIST}}", candidateList);
+                hotlistBody = hotlistBody.Replace("{{CANDIATELIST}}", candidateList);
                 long totalRecords = 0;
                 // Empty filters, zero page index and size ask for the whole vendor list; only rows
                 // whose isActive reads "true" get the hotlist.
-                var result1 = new Vendor().GetVendorDisplayList("", "", "", "", false, false, 0, 0, "modifiedDate", false, out totalRecords);
+                var vendors = new Vendor().GetVendorDisplayList("", "", "", "", false, false, 0, 0, "modifiedDate", false, out totalRecords);
                 //get active vendors email id to send
                 // Recipients are joined into one comma-separated address string for a single send.
-                string EmailTID = string.Join(",", (from item in result1.Tables[0].Rows.Cast<DataRow>() where item["isActive"].ToString().ToLower() == "true" select item["email"]).ToArray());
-                Utilities.SendEmail(GlobalConfigurationSettings.FromEmail, EmailTID, "Hotlist " + DateTime.Now.ToShortDateString(), updateDescription);
+                string vendorEmails = string.Join(",", (from item in vendors.Tables[0].Rows.Cast<DataRow>() where item["isActive"].ToString().ToLower() == "true" select item["email"]).ToArray());
+                Utilities.SendEmail(GlobalConfigurationSettings.FromEmail, vendorEmails, "Hotlist " + DateTime.Now.ToShortDateString(), hotlistBody);
 
              
 
@@ -124,13 +124,13 @@ public class SendDailyMail
             }
             using (StreamReader sr1 = new StreamReader(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "mailtemplates", "availableFromCandidateList.html")))
             {
-                string updateDescription1 = sr1.ReadToEnd();
-                updateDescription1 = updateDescription1.Replace("{{CANDIATELIST}}", candidateList);
-                var result2 = new AdminUsers().GetAdminUserManagerUser();
+                string availableFromBody = sr1.ReadToEnd();
+                availableFromBody = availableFromBody.Replace("{{CANDIATELIST}}", candidateList);
+                var managers = new AdminUsers().GetAdminUserManagerUser();
                 //get admin users email id to send
                 // Every manager row returned is mailed, with no active filter.
-                string EmailTID1 = string.Join(",", (from item in result2.Tables[0].Rows.Cast<DataRow>() select item["email"]).ToArray());
-                Utilities.SendEmail(GlobalConfigurationSettings.FromEmail, EmailTID1, "Newly Available " + DateTime.Now.ToShortDateString(), updateDescription1);
+                string managerEmails = string.Join(",", (from item in managers.Tables[0].Rows.Cast<DataRow>() select item["email"]).ToArray());
+                Utilities.SendEmail(GlobalConfigurationSettings.FromEmail, managerEmails, "Newly Available " + DateTime.Now.ToShortDateString(), availableFromBody);
 
             }
 
